@@ -1,0 +1,7 @@
+namespace AcSelectByViewState.ToolMain
+{
+    public static class AutoCADversion
+    {
+        public const string Version = "R19.000";
+    }
+}
