@@ -24,5 +24,14 @@ namespace AcSelectByViewState.Properties {
                 this["LastConfigFile"] = value;
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://localhost:8731/CODService")]
+        public string CODServiceAddress {
+            get {
+                return ((string)(this["CODServiceAddress"]));
+            }
+        }
     }
 }
