@@ -20,7 +20,7 @@ namespace AcSelectByViewState.ToolMain
         {
             using (RegistryKey _app = Registry.CurrentUser.CreateSubKey(KeyName))
             {
-                _app.SetValue("DESCRIPTION", "Blockreferenzen nach Sichtbarkeitsstatus wählen");
+                _app.SetValue("DESCRIPTION", mInitialize._Commands[0].Description);
                 _app.SetValue("LOADCTRLS", 14, RegistryValueKind.DWord);
                 _app.SetValue("LOADER", Assembly.GetExecutingAssembly().Location);
                 _app.SetValue("MANAGED", 1, RegistryValueKind.DWord);
