@@ -78,8 +78,10 @@ namespace AcSelectByViewState
                                             Block1PointParameter _1PPPars = (Block1PointParameter)_oGNode;
                                             BlockParameterPropertyDescriptorCollection _propDescColl = (BlockParameterPropertyDescriptorCollection)_1PPPars.PropertyDescription.SyncRoot;
                                             List<String> _viewStates = new List<string>();
+                                            String _visName = "";
                                             foreach (BlockParameterPropertyDescriptor _blkParamPropDesc in _1PPPars.PropertyDescription)
                                             {
+                                                _visName = _blkParamPropDesc.Name;
                                                 for (int i = 0; i < _blkParamPropDesc.ValueSetValues.Length; i++)
                                                 {
                                                     String _tmp = (String)_blkParamPropDesc.ValueSetValues.GetValue(i);
@@ -96,7 +98,7 @@ namespace AcSelectByViewState
                                                 }
                                                 _bTblRecAnonym.Close();
                                             }
-                                            info = new ViewStateBlocksInfo(_bTblRec.Name, _viewStates, _refIds);
+                                            info = new ViewStateBlocksInfo(_bTblRec.Name, _viewStates, _refIds, _visName);
                                             _found = true;
                                         }
                                         _oGNode.Close();

@@ -27,6 +27,7 @@ namespace AcSelectByViewState
         private ObjectIdCollection _BlockReferencies;
         private List<String> _ViewStates;
         private String _Name;
+        private String _VisibilityName;
 
         public ObjectIdCollection BlockReferencies
         {
@@ -50,9 +51,10 @@ namespace AcSelectByViewState
         {
 
         }
-        public ViewStateBlocksInfo(String _n, List<String> _vs, ObjectIdCollection _refIds)
+        public ViewStateBlocksInfo(String _n, List<String> _vs, ObjectIdCollection _refIds, String _visName)
         {
             _Name = _n;
+            _VisibilityName = _visName;
             _BlockReferencies = _refIds;
             _ViewStates = _vs;
         }
@@ -74,7 +76,7 @@ namespace AcSelectByViewState
                             for (int i = 0; i < _blockProperties.Count; i++)
                             {
                                 DynamicBlockReferenceProperty property = _blockProperties[i];
-                                if (property.PropertyTypeCode == 5) //Visiblity
+                                if (property.PropertyTypeCode == 5 && property.PropertyName == _VisibilityName) //Visiblity
                                 {
                                     String _propVal = (String)property.Value;
                                     if (!_dDBVsRefIds.ContainsKey(_propVal.ToUpper()))

@@ -205,6 +205,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
         public short PropertyTypeCode => 5;
 
+        public string PropertyName => BlockVisibilityParameter.PropertyName;
+
         public object Value
         {
             get { return _reference.VisibilityState; }

@@ -26,9 +26,11 @@ namespace Autodesk.AutoCAD.Internal.DatabaseServices
     /// <summary>Its RX class is AcDbBlockVisibilityParameter.</summary>
     internal class BlockVisibilityParameter : Block1PointParameter
     {
+        internal const string PropertyName = "Sichtbarkeit1";
+
         internal BlockVisibilityParameter(string[] states)
         {
-            PropertyDescription.Add(new BlockParameterPropertyDescriptor(states));
+            PropertyDescription.Add(new BlockParameterPropertyDescriptor(PropertyName, states));
         }
     }
 
@@ -39,7 +41,13 @@ namespace Autodesk.AutoCAD.Internal.DatabaseServices
 
     public class BlockParameterPropertyDescriptor
     {
-        internal BlockParameterPropertyDescriptor(Array valueSetValues) { ValueSetValues = valueSetValues; }
+        internal BlockParameterPropertyDescriptor(string name, Array valueSetValues)
+        {
+            Name = name;
+            ValueSetValues = valueSetValues;
+        }
+
+        public string Name { get; }
 
         public Array ValueSetValues { get; }
     }

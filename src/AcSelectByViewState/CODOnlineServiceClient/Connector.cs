@@ -26,9 +26,10 @@ namespace AcSelectByViewState.CODOnlineServiceClient
         /// </summary>
         public static T Call<T>(Func<CODServiceClient, T> _call, T _failed)
         {
+            CODServiceClient cl = null;
             try
             {
-                CODServiceClient cl = new CODServiceClient(ConfigBinding(), Address());
+                cl = new CODServiceClient(ConfigBinding(), Address());
                 cl.Open();
                 T result = _call(cl);
                 cl.Close();
@@ -36,6 +37,7 @@ namespace AcSelectByViewState.CODOnlineServiceClient
             }
             catch
             {
+                if (cl != null) cl.Abort();
                 return _failed;
             }
         }

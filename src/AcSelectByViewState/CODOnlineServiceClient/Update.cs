@@ -9,9 +9,10 @@ namespace AcSelectByViewState.CODOnlineServiceClient
     {
         public static string checkUpdate(int _toolID, string _toolVersion)
         {
+            CODServiceClient cl = null;
             try
             {
-                CODServiceClient cl = new CODServiceClient(Connector.ConfigBinding(), Connector.Address());
+                cl = new CODServiceClient(Connector.ConfigBinding(), Connector.Address());
                 cl.Open();
                 String result = cl.getUpdateLocation(_toolID, _toolVersion);
                 cl.Close();
@@ -19,6 +20,7 @@ namespace AcSelectByViewState.CODOnlineServiceClient
             }
             catch
             {
+                if (cl != null) cl.Abort();
                 return "";
             }
         }

@@ -141,10 +141,12 @@ namespace AcSelectByViewState.ToolMain
 
         private void SetEmptyImage()
         {
-            Bitmap _img = Resources.cmdIcon;
-            MemoryStream _ms = new MemoryStream();
-            _img.Save(_ms, ImageFormat.Bmp);
-            _ImageData = _ms.ToArray();
+            using (Bitmap _img = Resources.cmdIcon)
+            {
+                MemoryStream _ms = new MemoryStream();
+                _img.Save(_ms, ImageFormat.Bmp);
+                _ImageData = _ms.ToArray();
+            }
         }
     }
 }
