@@ -72,11 +72,9 @@ namespace AcSelectByViewState
                                     {
                                         uint _uintNodeIndex = (uint)_nStep;
                                         DBObject _oGNode = _graph.GetNode(_uintNodeIndex, OpenMode.ForRead, _tr);
-                                        String _type = _oGNode.GetRXClass().Name;
                                         if ("AcDbBlockVisibilityParameter".ToUpper() == _oGNode.GetRXClass().Name.ToUpper())
                                         {
                                             Block1PointParameter _1PPPars = (Block1PointParameter)_oGNode;
-                                            BlockParameterPropertyDescriptorCollection _propDescColl = (BlockParameterPropertyDescriptorCollection)_1PPPars.PropertyDescription.SyncRoot;
                                             List<String> _viewStates = new List<string>();
                                             String _visName = "";
                                             foreach (BlockParameterPropertyDescriptor _blkParamPropDesc in _1PPPars.PropertyDescription)

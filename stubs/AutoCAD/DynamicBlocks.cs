@@ -36,7 +36,6 @@ namespace Autodesk.AutoCAD.Internal.DatabaseServices
 
     public class BlockParameterPropertyDescriptorCollection : List<BlockParameterPropertyDescriptor>
     {
-        public object SyncRoot => this;
     }
 
     public class BlockParameterPropertyDescriptor
