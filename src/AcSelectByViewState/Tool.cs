@@ -68,10 +68,9 @@ namespace AcSelectByViewState
                                 if (_dBB.GetType() == typeof(EvalGraph))
                                 {
                                     EvalGraph _graph = (EvalGraph)_dBB;
-                                    foreach (int _nStep in _graph.GetAllNodes())
+                                    foreach (int _nodeId in _graph.GetAllNodes())
                                     {
-                                        uint _uintNodeIndex = (uint)_nStep;
-                                        DBObject _oGNode = _graph.GetNode(_uintNodeIndex, OpenMode.ForRead, _tr);
+                                        DBObject _oGNode = _graph.GetNode((uint)_nodeId, OpenMode.ForRead, _tr);
                                         if ("AcDbBlockVisibilityParameter".ToUpper() == _oGNode.GetRXClass().Name.ToUpper())
                                         {
                                             Block1PointParameter _1PPPars = (Block1PointParameter)_oGNode;
@@ -82,8 +81,7 @@ namespace AcSelectByViewState
                                                 _visName = _blkParamPropDesc.Name;
                                                 for (int i = 0; i < _blkParamPropDesc.ValueSetValues.Length; i++)
                                                 {
-                                                    String _tmp = (String)_blkParamPropDesc.ValueSetValues.GetValue(i);
-                                                    _viewStates.Add(_tmp);
+                                                    _viewStates.Add((String)_blkParamPropDesc.ValueSetValues.GetValue(i));
                                                 }
                                             }
                                             ObjectIdCollection _refIds = _bTblRec.GetBlockReferenceIds(true, true);
