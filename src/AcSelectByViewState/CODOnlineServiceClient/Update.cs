@@ -43,7 +43,7 @@ namespace AcSelectByViewState.CODOnlineServiceClient
             {
                 wb.DownloadFile(location, Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + @"\COD\" + _toolName + "_" + _acadVersion + @"\codupdate.exe");
             }
-            catch(Exception _e)
+            catch(Exception)
             {
                 return false;
             }
